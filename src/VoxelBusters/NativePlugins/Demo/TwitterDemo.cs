@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace VoxelBusters.NativePlugins.Demo
+{
+	public class TwitterDemo : NPDisabledFeatureDemo 
+	{
+		#region Properties definition
+		[SerializeField]
+		private string						m_shareMessage 					= "this is what I wanted to share";
+		[SerializeField]
+		private UnityEngine.Texture2D		m_shareImage;
+		[SerializeField]
+		private string						m_shareURL 						= "http://www.voxelbusters.com";
+		
+		#endregion
+	}
+}
