@@ -150,8 +150,9 @@ public class GameTests
 		Assert.True(button.enabled);
 		Assert.Equal(0, Grass);
 
+		// The first scene's shop has left the billing events, so the pack is granted once.
 		NPBinding.Billing.Paid = true;
-		Assert.Contains("GrassCount: 1500", Run("Shop BuyGrass 1500"));
+		Assert.Contains("GrassCount: 1500", Run("load menu", "Shop BuyGrass 1500"));
 
 		Assert.Contains("ReminderText: Please check your internet connection", Run("offline", "Shop BuyGrass 500"));
 		Assert.True(Shown("ReminderPanel"));
