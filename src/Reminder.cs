@@ -72,10 +72,10 @@ public class Reminder : MonoBehaviour {
 
 	public void ReminderFunction(string text)
 	{
-		StartCoroutine(RandomReminderText(text));
+		StartCoroutine(TimedReminderText(text));
 	}
 
-	IEnumerator RandomReminderText (string text)
+	IEnumerator TimedReminderText (string text)
 	{
 		ReminderText.text = text;
 		ReminderNumber = 0;
