@@ -157,7 +157,7 @@ public class ShopScreen : MonoBehaviour
             //Iterating through each product
             foreach (BillingProduct _product in _regProductsList)
             {
-                Debug.Log("" + _product.ToString());
+                Debug.Log(_product.ToString());
             }
         }
     }
